@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+
+namespace GooglePlayGames.BasicApi.Events
+{
+
+    /// <summary>
+    /// Events are read from the given DataSource. The uint step count means increments can never be
+    /// negative.
+    /// </summary>
+    public interface IEventsClient
+    {
+        void FetchAllEvents(DataSource source, Action<ResponseStatus, List<IEvent>> callback);
+
+        void FetchEvent(DataSource source, string eventId, Action<ResponseStatus, IEvent> callback);
+
+        void IncrementEvent(string eventId, uint stepsToIncrement);
+    }
+}

@@ -1,0 +1,13 @@
+namespace GooglePlayGames.BasicApi
+{
+
+    /// <summary>
+    /// Numbering starts at 1, so the default value 0 is not a named member.
+    /// </summary>
+    public enum LeaderboardStart
+    {
+        TopScores = 1,
+
+        PlayerCentered = 2
+    }
+}
