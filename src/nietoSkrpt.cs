@@ -1497,11 +1497,10 @@ public class nietoSkrpt : MonoBehaviour {
 			if (success) {
 				nu=(bool success2)=> {
 					if (success2) {
-						string achievementID = "YOUR_LEADERBOARD_ID";
-						GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI(achievementID);
+						GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI(Constants.leaderboard_best_bats);
 					}
 				};
-				Social.ReportScore(ZapisGry.zapisGry.rekord, "YOUR_LEADERBOARD_ID", nu);
+				Social.ReportScore(ZapisGry.zapisGry.rekord, Constants.leaderboard_best_bats, nu);
 			}
 		});
 	}

@@ -33,6 +33,23 @@ static class Play
 
     public static void Do(params string[] commands) => Array.ForEach(commands, Program.Command);
 
+    /// <summary>What the example prints while it plays the commands.</summary>
+    public static string Output(params string[] commands)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            Do(commands);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
     public static GameObject Find(string name) => Scenes.Find(name);
 
     public static T Get<T>(string name) where T : class => Find(name).GetComponent<T>();
