@@ -88,7 +88,7 @@ public static class Program
         }
     }
 
-    /// <summary>Runs one frame and prints each text that changed and each screen object shown or hidden.</summary>
+    /// <summary>Runs one frame and prints each text that changed, each screen object shown or hidden and the bat's wings.</summary>
     static void Frame()
     {
         Engine.Frame();
@@ -101,8 +101,13 @@ public static class Program
             }
             else
             {
-                Show(text, text.text, ": ", "");
+                Show(text, text.text.Replace('\n', ' '), ": ", "");
             }
+        }
+        Animator wings = Scenes.Find("cialo")?.GetComponent<Animator>();
+        if (wings != null)
+        {
+            Show(wings, wings.GetBool("zwin") ? "folded" : "open", " wings ", "open");
         }
     }
 

@@ -84,8 +84,8 @@ public static class Scenes
         GameObject finalRace = Hide(Make("fliesFruitObj", 0, 1, 10, null));
         for (int i = 0; i < 3; i++)
         {
-            Fly("mucha", 0, 6 + 4 * i, false, finalRace);
-            Body("owocMucha", 0, 1, 8 + 4 * i, 0.3f, true, "swietlik", finalRace);
+            Fly("mucha", 0, 6 + 16 * i, false, finalRace);
+            Body("owocMucha", 0, 1, 14 + 16 * i, 0.3f, true, "swietlik", finalRace);
             Rival("wrog" + (i + 1), i == 2 ? 0 : 10 * i - 5, i == 2 ? -5 : 0, i + 1).transform.SetParent(finalRace.transform);
         }
         Wire();
@@ -107,6 +107,7 @@ public static class Scenes
             Script<scorpioSkrpt>(scorpion, "cel", bat);
         }
         Tunnel("wyjscie", 42, 0.5f);
+        Find("menuTytulTxt").GetComponent<Text>().text = Find("koniecTytulTxt").GetComponent<Text>().text = "Glowing Maggots";
         Wire();
     }
 

@@ -230,7 +230,7 @@ public class LevelTests
         {
             rival.transform.position = new Vector3(0, 1, -500);
         }
-        Play.Do("tilt 0 -0.6", "tap fast", "wait 6");
+        Play.Do("tilt 0 -0.6", "tap fast", "wait 14");
         ZapisGry save = ZapisGry.zapisGry;
         Assert.Equal(save.punkty1 - 60, save.punkty);
         Assert.Equal(save.punkty.ToString(), Play.Text("ilosc"));
