@@ -139,7 +139,7 @@ public class ScreenTests
     }
 
     [Fact]
-    public void ALostLevelShowsItsTitleAndTextAndSavesNothing()
+    public void AHoofLosesLevelSixWithItsTitleAndTextAndSavesNothing()
     {
         Play.Begin(6);
         Play.Put("nieto", 0.8f, 0.5f, 7);
