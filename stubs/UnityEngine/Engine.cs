@@ -23,7 +23,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object o) => ReferenceEquals(this, o);
         public override int GetHashCode() => id;
-        public override string ToString() => name;
 
         /// <summary>Takes effect at the end of the frame.</summary>
         public static void Destroy(Object obj) => Engine.doomed.Add(obj);
@@ -255,14 +254,6 @@ namespace UnityEngine
             Input.acceleration = new Vector3(0, 0, 0);
             Social.Active = null;
             Advertisements.Advertisement.ready.Clear();
-        }
-
-        public static void Run(float seconds)
-        {
-            for (int frame = (int)Math.Round(seconds / FrameSeconds); frame > 0; frame--)
-            {
-                Frame();
-            }
         }
 
         public static void Frame()

@@ -39,8 +39,6 @@ namespace UnityEngine
             }
             return current + toTarget * (maxDistanceDelta / distance);
         }
-
-        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public struct Vector2
@@ -52,8 +50,6 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
         }
-
-        public override string ToString() => $"({x:F1}, {y:F1})";
     }
 
     /// <summary>Rotations as Unity makes them: Euler angles in degrees, applied z, then x, then y.</summary>
