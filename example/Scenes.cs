@@ -240,11 +240,12 @@ public static class Scenes
     /// <summary>Each field still unset gets the object, or all the objects in order, that bear its name.</summary>
     static void Wire()
     {
+        ILookup<string, GameObject> byName = Engine.objects.ToLookup(o => o.name);
         foreach (MonoBehaviour script in Engine.objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList())
         {
             foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                List<GameObject> named = Engine.objects.Where(o => o.name == field.Name).ToList();
+                List<GameObject> named = byName[field.Name].ToList();
                 if (field.GetValue(script) != null || named.Count == 0)
                 {
                     continue;

@@ -292,7 +292,7 @@ namespace UnityEngine
             }
             doomed.OfType<GameObject>().ToList().ForEach(DestroyNow);
             doomed.Clear();
-            coroutines.RemoveAll(c => c.stopped);
+            coroutines.RemoveAll(c => c.stopped || c.owner.destroyed);
         }
 
         static IEnumerable<Component> Live() =>
@@ -307,7 +307,6 @@ namespace UnityEngine
             gameObject.destroyed = true;
             gameObject.components.ForEach(c => c.destroyed = true);
             objects.Remove(gameObject);
-            coroutines.ForEach(c => c.stopped |= c.owner.gameObject == null);
         }
 
         /// <summary>Awake for each script of an active object, and of its children, not yet awoken.</summary>
