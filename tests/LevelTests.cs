@@ -239,6 +239,17 @@ public class LevelTests
     }
 
     [Fact]
+    public void TheRivalsCatchTheItemsOfTheFinalRaceFromABatStandingStill()
+    {
+        Play.Begin(11, 40);
+        Play.Do("tap walk", "tilt 0 -0.56", "wait 60");
+        ZapisGry save = ZapisGry.zapisGry;
+        Assert.True(save.punkty1 + save.punkty2 + save.punkty3 <= 3 * save.punkty - 60);
+        Assert.StartsWith("Too bad. Try a better route next time.", Play.Text("koniecTxt"));
+        Assert.Equal("40", Play.Saved("rekord"));
+    }
+
+    [Fact]
     public void ATieLosesTheFinalRaceAndAWorseTimeLeavesRekord()
     {
         Play.Begin(11, 3);

@@ -366,7 +366,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Overlapping sphere colliders on different root objects: a pair with a trigger gets
+        /// Overlapping sphere colliders not attached to one Rigidbody: a pair with a trigger gets
         /// OnTriggerEnter on its first step and OnTriggerStay on each, any other pair OnCollisionEnter once.
         /// </summary>
         static void StepPhysics()
@@ -378,7 +378,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (a.transform.root == b.transform.root
+                    if (Attached(a.transform) != null && Attached(a.transform) == Attached(b.transform)
                         || Vector3.Distance(a.transform.position, b.transform.position) >= a.radius + b.radius)
                     {
                         continue;
@@ -405,6 +405,10 @@ namespace UnityEngine
             }
             contacts = touching;
         }
+
+        /// <summary>The nearest Rigidbody up the hierarchy, the object's own included.</summary>
+        static Rigidbody Attached(Transform transform) =>
+            transform == null ? null : transform.GetComponent<Rigidbody>() ?? Attached(transform.parent);
 
         static void Send(Collider receiver, Collider other, string message, object argument)
         {
