@@ -180,7 +180,6 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles => rotation.eulerAngles;
-        public Transform root => parent == null ? this : parent.root;
 
         /// <summary>Keeps the world position and rotation.</summary>
         public void SetParent(Transform newParent)
@@ -372,13 +371,14 @@ namespace UnityEngine
         static void StepPhysics()
         {
             List<Collider> colliders = Live().OfType<Collider>().ToList();
+            List<Rigidbody> bodies = colliders.Select(c => Attached(c.transform)).ToList();
             HashSet<(int, int)> touching = new HashSet<(int, int)>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (Attached(a.transform) != null && Attached(a.transform) == Attached(b.transform)
+                    if (bodies[i] != null && bodies[i] == bodies[j]
                         || Vector3.Distance(a.transform.position, b.transform.position) >= a.radius + b.radius)
                     {
                         continue;
