@@ -78,7 +78,7 @@ public class LevelTests
     {
         Play.Begin(4);
         string printed = Play.Output("tilt 0 -0.6", "tap fast", "wait 8");
-        Assert.True(printed.IndexOf("ilosc: 1") < printed.IndexOf("ilosc: 2") && printed.IndexOf("ilosc: 2") < printed.IndexOf("ilosc: 3"));
+        Assert.True(Play.CountedUp(printed, "ilosc", 3));
         Assert.StartsWith("Tasty!!!", Play.Text("koniecTxt"));
         Assert.Equal("5", Play.Saved("poziom"));
     }
@@ -88,7 +88,7 @@ public class LevelTests
     {
         Play.Begin(5);
         string printed = Play.Output("tap walk", "tilt 0 -0.58", "wait 120");
-        Assert.True(Enumerable.Range(1, 9).All(n => printed.IndexOf("ilosc: " + n + "\n") < printed.IndexOf("ilosc: " + (n + 1) + "\n")));
+        Assert.True(Play.CountedUp(printed, "ilosc", 10));
         Assert.Equal((10, 0), (ZapisGry.zapisGry.punktyNieto, ZapisGry.zapisGry.punktyPtak));
         Assert.StartsWith("Oil bird lost!", Play.Text("koniecTxt"));
         Assert.Equal("6", Play.Saved("poziom"));
@@ -99,7 +99,7 @@ public class LevelTests
     {
         Play.Begin(5);
         string printed = Play.Output("tap walk", "tilt 1 -0.58", "wait 3.6", "tilt 0 -0.58", "wait 120");
-        Assert.True(Enumerable.Range(1, 9).All(n => printed.IndexOf("iloscPtak: " + n + "\n") < printed.IndexOf("iloscPtak: " + (n + 1) + "\n")));
+        Assert.True(Play.CountedUp(printed, "iloscPtak", 10));
         Assert.Equal((0, 10), (ZapisGry.zapisGry.punktyNieto, ZapisGry.zapisGry.punktyPtak));
         Assert.StartsWith("Too bad. Always try to look straight at the bird", Play.Text("koniecTxt"));
     }
@@ -127,7 +127,7 @@ public class LevelTests
 
         printed = Play.Output("tap start", "wait 2", "tap walk", "tilt 0 -0.7", "wait 100");
         Assert.Contains("zycieLarwy shown", printed);
-        Assert.True(Enumerable.Range(1, 14).All(n => printed.IndexOf("ilosc: " + n + "\n") < printed.IndexOf("ilosc: " + (n + 1) + "\n")));
+        Assert.True(Play.CountedUp(printed, "ilosc", 15));
         Assert.StartsWith("Full belly of delicious maggots.", Play.Text("koniecTxt"));
         Assert.Equal("8", Play.Saved("poziom"));
     }

@@ -1,6 +1,7 @@
 // Test helper: plays the game through the example's own start, scenes and input.
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -49,6 +50,10 @@ static class Play
         }
         return output.ToString();
     }
+
+    /// <summary>Whether the printed label counted 1, 2 and on to last in that order.</summary>
+    public static bool CountedUp(string printed, string label, int last) =>
+        Enumerable.Range(1, last - 1).All(n => printed.IndexOf(label + ": " + n + "\n") < printed.IndexOf(label + ": " + (n + 1) + "\n"));
 
     public static GameObject Find(string name) => Scenes.Find(name);
 
