@@ -22,7 +22,7 @@ public class TunnelSensor : MonoBehaviour
 
             UnityEngine.SceneManagement.SceneManager.LoadScene("jama");
         }
-        if (other.gameObject.tag == "Player" && ZapisGry.zapisGry.poziom == 71)
+        else if (other.gameObject.tag == "Player" && ZapisGry.zapisGry.poziom == 71)
         {
             // Exiting needs at least 15 eaten larvae; otherwise the bat and camera go back to the
             // start and the game pauses with a message.

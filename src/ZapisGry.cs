@@ -90,10 +90,17 @@ public class ZapisGry : MonoBehaviour
             XmlReader reader = XmlReader.Create(stream, settings);
 
             // zapisz do obiektu SaveData - wartości zmiennych z pliku
-            SaveData newPfs = serializer.Deserialize(reader) as SaveData;
-            // The reader is closed before the stream it wraps.
-            reader.Close();
-            stream.Close();
+            SaveData newPfs;
+            try
+            {
+                newPfs = serializer.Deserialize(reader) as SaveData;
+            }
+            finally
+            {
+                // The reader is closed before the stream it wraps, also when the file can't be read.
+                reader.Close();
+                stream.Close();
+            }
 
             // przypisz wartości zmiennych z pliku do aktualnych zmiennych
             muzaJest = newPfs.muzaJest;

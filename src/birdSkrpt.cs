@@ -65,7 +65,10 @@ public class birdSkrpt : MonoBehaviour
             if (gonNieto == true)
             {
                 transform.LookAt(nieto.transform);
-                GetComponent<AudioSource>().Play();
+                if (!GetComponent<AudioSource>().isPlaying)
+                {
+                    GetComponent<AudioSource>().Play();
+                }
             }
             if (gonNieto == false)
             {

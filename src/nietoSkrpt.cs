@@ -1357,7 +1357,7 @@ public class nietoSkrpt : MonoBehaviour {
 		yield return new WaitForSeconds (0.5f);
 		downCam.SetActive (false);
 		spotLight.SetActive (true);
-		cam.SetActive (true);
+		cam.SetActive (flying);
 		lookinDown = false;
 	}
 
@@ -1368,7 +1368,7 @@ public class nietoSkrpt : MonoBehaviour {
 		yield return new WaitForSeconds (0.5f);
 		backCam.SetActive (false);
 		spotLight.SetActive (true);
-		cam.SetActive (true);
+		cam.SetActive (flying);
 		lookinBack = false;
 	}
 

@@ -120,8 +120,13 @@ public class LevelTests
     public void LevelSevenLeadsToTheMaggotsWhereFifteenEatenOnFootWinAtTheExit()
     {
         Play.Begin(7);
-        string printed = Play.Output("tilt 0 -0.6", "tap fast", "wait 3");
-        Assert.Contains("scene jama", printed);
+        string printed = Play.Output("tilt 0 -0.6", "tap fast");
+        while (!printed.Contains("scene jama") && Time.time < 30)
+        {
+            printed += Play.Output("wait 0.02");
+        }
+        Assert.Equal(1, Time.timeScale);
+        Play.Do("wait 0.8");
         Assert.Equal(71, ZapisGry.zapisGry.poziom);
         Assert.True(Play.Shown("startPanel") && Time.timeScale == 0);
 
