@@ -125,6 +125,7 @@ public class LevelTests
         {
             printed += Play.Output("wait 0.02");
         }
+        Assert.Contains("scene jama", printed);
         Assert.Equal(1, Time.timeScale);
         Play.Do("wait 0.8");
         Assert.Equal(71, ZapisGry.zapisGry.poziom);
